@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+namespace FarmCashier
+{
+    /// <summary>
+    /// A drawer note clicked to give change; it is accepted only if it does not exceed the change
+    /// still owed.
+    /// </summary>
+    public class ReturnCurrencyClick : MonoBehaviour, IPointerClickHandler
+    {
+        [Header("Managers")]
+        public CurrencyManager currencyManager;
+        public GameObject positionObject;
+        public double temp1;
+        public double temp2;
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            temp1 = transform.GetComponent<CurrencyValue>().currencyValue;
+            temp2 = CurrencyManager._instance.getReturnCash();
+            Debug.Log(temp2);
+            // Refusing larger notes keeps the remaining change from going negative. Example: 7
+            // owed with a 5 clicked leaves 2.
+            if ( temp2 >= temp1)
+            {
+                double cash = temp2 - temp1;
+                CurrencyManager._instance.returnCashUpdate(cash);
+                // Scale is reset before the purse animation, which shrinks it to 0.6 and later
+                // restores 1.
+                transform.localScale = Vector3.one;
+                SoundManager._instance.pickItemsSound(1f);
+                GetComponent<Image>().color = new Color(1f, 1f, 1f);
+                currencyManager.purse.GetComponent<ReturnCurrency>().recieveceMoney(this.gameObject);
+                
+            }
+        }
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+    }
+}
