@@ -32,6 +32,7 @@ public static class Player
         var words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         var say = Engine.Out;
+        int scenes = Engine.ScenesLoaded;
         switch (words[0])
         {
             case "click" when words.Length == 2:
@@ -63,6 +64,8 @@ public static class Player
                 say.WriteLine("unknown command: " + line.Trim());
                 break;
         }
+        // A scene loaded by the command starts at once, before the next command.
+        if (Engine.ScenesLoaded != scenes) Engine.Frame(0);
     }
 
     /// <summary>An active object and its active children, with what a person would see or hear of each.</summary>

@@ -16,6 +16,7 @@ namespace UnityEngine
         public static int Errors;
         public static bool QuitRequested;
         public static int FrameCount;
+        public static int ScenesLoaded;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
@@ -49,6 +50,7 @@ namespace UnityEngine
         public static void LoadScene(int buildIndex)
         {
             foreach (var go in Roots.Where(o => !o.keepOnLoad)) DestroyNow(go);
+            ScenesLoaded++;
             Out.WriteLine("scene " + buildIndex + " loaded");
             Build(scenes[buildIndex]);
         }
