@@ -42,8 +42,8 @@ public class Coins : MonoBehaviour
     }
 
     /// <summary>
-    /// Costs come out of session earnings when they cover it, leaving the saved total unchanged;
-    /// otherwise they come out of the saved total and earnings stay.
+    /// Costs come out of session earnings for the label when they cover it; the saved total always
+    /// pays the price.
     /// </summary>
     public void SubtractCoins(int coins) 
     {
@@ -53,10 +53,7 @@ public class Coins : MonoBehaviour
         {
             earnCoins -= coins;
         }
-        else
-        {
-            totalCoins = totalCoins - coins;
-        }
+        totalCoins = totalCoins - coins;
         PlayerPrefs.SetInt(GameConstants.totalCoins, totalCoins);
         showCoins();
     }

@@ -374,6 +374,7 @@ namespace FarmCashier
         /// </summary>
         public void managerPayemnt()
         {
+            noteRecievedCounter = 0;
             ///if payment is cash than destroy the notes
             if (paymentType == 0)
             {

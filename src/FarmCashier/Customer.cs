@@ -80,6 +80,7 @@ namespace FarmCashier
                 customerNumber = 0;
             }
             this.gameObject.SetActive(true);
+            isTimeOut = false;
             customerState = 0;
             this.transform.GetComponent<Image>().sprite = expressions[customerState];
             isCustomerWaiting = false;

@@ -44,13 +44,13 @@ namespace FarmCashier
             // The int overload leaves out the top value, so an order holds one to three items.
             int responseSize = UnityEngine.Random.Range(1, 4);
             GameObject[] response = new GameObject[responseSize];
+            listForContainItems.Clear();
             //List will get the unlocked items and assign only up to 3 random items
             for (int i = 0; i < items.Length; i++)
             {
                 if (!items[i].isLocked)
                 {
-                    // The pool is never cleared, so unlocked items stay in it across calls and an
-                    // item can be listed more than once.
+                    // The pool is rebuilt for each order, so an item is listed once.
                     listForContainItems.Add(items[i]);
                     items[i].generatePrices();
                 }

@@ -67,6 +67,7 @@ namespace FarmCashier
                     transform.GetComponent<Animation>().Play();
                     text.GetComponent<Text>().color = Color.red;
                     transform.GetComponent<Image>().sprite = unlockLevelStone;
+                    levelManager.runTruckAnimation(levelNumber, valueOfScroll);
                 }
                 else
                 {
@@ -83,8 +84,8 @@ namespace FarmCashier
                 starParent.SetActive(false);
             }
             text.GetComponent<Text>().text = levelNumber.ToString();
-            // Each call adds another listener, so selectLevel runs once per earlier call of this
-            // method.
+            // Removed first, so selectLevel is listened to once however often this runs.
+            transform.GetComponent<Button>().onClick.RemoveListener(selectLevel);
             transform.GetComponent<Button>().onClick.AddListener(selectLevel);
         }
 

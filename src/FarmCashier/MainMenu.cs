@@ -41,8 +41,8 @@ namespace FarmCashier
             if (PlayerPrefs.GetInt(GameConstants.shouldLevelScreenActive, 0) == 1)
             {
                 SoundManager._instance.changeTrack(SoundManager._instance.LevelSelection[Random.Range(0, SoundManager._instance.LevelSelection.Length)]);
-                levelSelection.GetComponent<LevelManager>().playAnimationsOfLevel();
                 levelSelection.SetActive(true);
+                levelSelection.GetComponent<LevelManager>().playAnimationsOfLevel();
                 transform.gameObject.SetActive(false);
             }
             else

@@ -185,6 +185,7 @@ namespace FarmCashier
             animation.Play();
             Coins._instance.SubtractCoins(costOfCandy);
             SoundManager._instance.timeStopSound(1);
+            customer.stopTime();
             StartCoroutine(changeImageOfCandy());
         }
 

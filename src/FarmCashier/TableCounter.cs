@@ -86,6 +86,7 @@ namespace FarmCashier
 
         public void timesUpDoHidBasket() 
         {
+            isFree = true;
             basket.transform.position = positionsOfBasket[0].position;
             basket.transform.SetParent(parentOfBasket[0]);
 
