@@ -17,10 +17,11 @@ public static class Player
         return 0;
     }
 
-    /// <summary>A fresh engine with both scenes registered and scene 0 loaded and started.</summary>
-    public static void Start(int seed)
+    /// <summary>A fresh engine with both scenes registered and scene 0 loaded and started, after the values saved before.</summary>
+    public static void Start(int seed, Action saved = null)
     {
         Engine.Reset(seed);
+        saved?.Invoke();
         Engine.RegisterScene(0, MenuScene.Build);
         Engine.RegisterScene(1, CounterScene.Build);
         Engine.LoadScene(0);
