@@ -7,10 +7,14 @@ using UnityEngine.UI;
 
 static class Kit
 {
+    static int placed;
+
+    /// <summary>An object at a place of its own on the screen.</summary>
     public static GameObject Obj(string name, GameObject parent = null, bool active = true)
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent.transform);
+        go.transform.position = new Vector3(++placed % 10000, 0, 0);
         go.SetActive(active);
         return go;
     }

@@ -15,6 +15,14 @@ sealed class Play
         Player.Start(seed, saved);
     }
 
+    public string Do(Action step, params string[] commands)
+    {
+        int from = log.GetStringBuilder().Length;
+        step();
+        Do(commands);
+        return log.ToString().Substring(from);
+    }
+
     public string Do(params string[] commands)
     {
         int from = log.GetStringBuilder().Length;
@@ -61,15 +69,24 @@ sealed class Play
             Do("click CardOK", "wait 1", "click CardReceipt", "wait 2");
             return;
         }
-        while (Find("CashNote(Clone)") != null) Do("click CashNote(Clone)", "wait 0.5");
+        for (int i = 0; i < 10 && Find("CashNote(Clone)") != null; i++) Do("click CashNote(Clone)", "wait 0.5");
         GiveChange();
         Do("wait 1", "click Receipt", "wait 2");
+    }
+
+    /// <summary>Serves every customer of the level that is being played, then lets it end.</summary>
+    public void FinishLevel()
+    {
+        var gm = Get<GameManager>("GameManager");
+        for (int i = 0; i < 10 && gm.customerCounter < gm.totalCustomersOfLevel; i++) Do(Serve, "wait 9");
+        Do("wait 3");
     }
 
     public void GiveChange()
     {
         double[] notes = { 100, 50, 20, 10, 5, 2, 1 };
-        for (double owed; (owed = CurrencyManager._instance.getReturnCash()) > 0;)
+        double owed;
+        for (int i = 0; i < 10 && (owed = CurrencyManager._instance.getReturnCash()) > 0; i++)
             Do("click Note" + notes.First(n => n <= owed), "wait 1");
     }
 }
