@@ -215,8 +215,8 @@ static class CounterScene
         Add<BoxCollider2D>(scanner).enabled = false;
         var cardIcon = Picture("CardMachineIcon", canvas, "card machine icon");
         cardIcon.GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-        Machine(canvas, scanner, "Scanner", 150, m => m.clickOnScannerOK);
-        Machine(canvas, cardIcon, "CardMachine", 100, m => m.clickOnOK);
+        Machine(canvas, scanner, "Scanner", 60, m => m.clickOnScannerOK);
+        Machine(canvas, cardIcon, "CardMachine", 30, m => m.clickOnOK);
 
         // Unlocking items.
         unlocking.unlockItemDialogue = Dialogue("UnlockItemDialogue", canvas);

@@ -171,10 +171,10 @@ public class CounterDialogueTests
         play.Do("click CardMachineLock", "wait 0.5", "click CardMachineOK", "wait 0.5");
         Assert.Equal(1, Play.Pref(GameConstants.unlockCrediteCardMachine));
         Assert.Null(Play.Find("CardMachineLock"));
-        Assert.Equal(160, Play.Pref(GameConstants.totalCoins));
+        Assert.Equal(230, Play.Pref(GameConstants.totalCoins));
         play.Do("click ScannerLock", "wait 0.5", "click ScannerOK", "wait 0.5");
         Assert.True(Play.Get<BoxCollider2D>("Scanner").enabled);
-        Assert.Equal(10, Play.Pref(GameConstants.totalCoins));
+        Assert.Equal(170, Play.Pref(GameConstants.totalCoins));
         Assert.Null(Play.Find("ScannerDialogue"));
     }
 
