@@ -7,6 +7,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 public static class Player
 {
     public static int Main(string[] args)
