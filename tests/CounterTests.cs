@@ -137,6 +137,16 @@ public class CounterTests
     }
 
     [Fact]
+    public void ACustomerKeptWaitingPaysHalfTheReward()
+    {
+        var play = Level(1);
+        play.Do("wait 21");
+        Assert.Equal("farmer waiting", Play.Sprite("Customer"));
+        play.Serve();
+        Assert.Equal(15, Play.Pref(GameConstants.totalCoins));
+    }
+
+    [Fact]
     public void CardPaymentIsSwipedTypedAndPrintsTheReceipt()
     {
         var play = Level(1, 2, () => PlayerPrefs.SetInt(GameConstants.unlockCrediteCardMachine, 1));
