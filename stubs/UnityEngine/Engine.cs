@@ -59,7 +59,6 @@ namespace UnityEngine
         public static void Frame(float seconds, Action input = null)
         {
             FrameCount++;
-            Time.deltaTime = seconds;
             time += seconds * Time.timeScale;
             foreach (var b in behaviours.ToArray())
                 if (!b.started && b.awoken && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)

@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         List<AnimationState> states = new List<AnimationState>();
         public string playing { get; private set; }
-        public int playCount { get; private set; }
 
         public void AddClip(string clipName) => states.Add(new AnimationState { name = clipName });
 
@@ -46,7 +45,6 @@ namespace UnityEngine
         public bool Play(string clipName)
         {
             playing = clipName;
-            playCount++;
             return true;
         }
 
@@ -62,8 +60,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Collider2D : Behaviour

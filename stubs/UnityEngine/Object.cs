@@ -104,7 +104,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 eulerAngles;
 
-        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
         public Vector3 position
         {
             get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
