@@ -125,11 +125,26 @@ public class CounterDialogueTests
         play.Do("click Robot", "wait 0.5", "click PowerUpOK", "wait 1");
         Assert.Equal(80, Play.Pref(GameConstants.totalCoins));
         Assert.True(Play.Get<Image>("PatienceBar").fillAmount > 0.95f);
-        play.Do("click Candy", "wait 0.5", "click PowerUpOK", "wait 45");
+        play.Do("click Candy", "wait 0.5");
+        Assert.Equal("You Have <color=blue>80</color> coins", Play.Text("PowerUpCoins"));
+        play.Do("click PowerUpOK", "wait 45");
         Assert.Equal(65, Play.Pref(GameConstants.totalCoins));
         Assert.False(Game.customer.isTimeOut);
-        Assert.NotNull(Play.Find("OrderBubble") ?? Play.Find("Customer"));
+        Assert.Equal(Play.Find("CustomerAtCounter").transform.position, Play.Find("Customer").transform.position);
         Assert.Equal(0, Game.customerCounter);
+        // After the first use each power-up is applied at once, for its price once.
+        play.Do("click Robot", "wait 1");
+        Assert.Equal(45, Play.Pref(GameConstants.totalCoins));
+        Assert.True(Play.Get<Image>("PatienceBar").fillAmount > 0.95f);
+        play.Do("click Candy", "wait 45");
+        Assert.Equal(30, Play.Pref(GameConstants.totalCoins));
+        Assert.False(Game.customer.isTimeOut);
+        play.Do("click Pause", "wait 0.5", "click PauseReplay", "wait 1", "click PlayLevel", "wait 5");
+        foreach (var (name, price) in Play.Order()) play.Pick(name, price);
+        play.Do("wait 10", "click Robot", "wait 1");
+        Assert.Equal(10, Play.Pref(GameConstants.totalCoins));
+        Assert.True(Play.Get<Image>("PatienceBar").fillAmount > 0.95f);
+        Assert.Null(Play.Find("PowerUpDialogue"));
 
         play = Waiting();
         play.Do("click Robot", "wait 0.5");
@@ -139,6 +154,8 @@ public class CounterDialogueTests
         play.Do("click CloseShop", "wait 0.5");
         Assert.Null(Play.Find("ShopDialogue"));
         Assert.Equal(1, Time.timeScale);
+        play.Do("click Candy", "wait 0.5", "click PowerUpOK", "wait 1");
+        Assert.NotNull(Play.Find("ShopDialogue"));
     }
 
     [Fact]

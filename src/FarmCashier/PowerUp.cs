@@ -53,6 +53,7 @@ namespace FarmCashier
                 // asking.
                 if (PlayerPrefs.GetInt(GameConstants.isRobotDialogueShown, 0) == 1 && customer.isCustomerWaiting) 
                 {
+                    isUsed = true;
                     robotRefreshTime();
                 }
                 powerUpNumber = 1;
@@ -71,6 +72,7 @@ namespace FarmCashier
             if (!isUsed) 
             {
                 isUsed = true;
+                PlayerPrefs.SetInt(GameConstants.isRobotDialogueShown, 1);
                 dialogue.transform.parent.gameObject.SetActive(true);
                 dialogue.SetActive(true);
                 LeanTween.scale(dialogue, new Vector3(1f, 1f, 1f), 0.3f).setOnComplete(stopGame);
@@ -86,9 +88,15 @@ namespace FarmCashier
         public void stopTime() 
         {
             int totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
+            totalText.text = "You Have <color=blue>" + totalCoins + "</color> coins";
             if (costOfCandy <= totalCoins)
             {
                 priceText.text = "You can stop the time of customer with this power up by " + costOfCandy + " Coins. Do you Want use this?";
+                if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 1 && customer.isCustomerWaiting) 
+                {
+                    candyStopTime();
+                }
+                powerUpNumber = 2;
             }
             else
             {
@@ -98,15 +106,14 @@ namespace FarmCashier
                 dialogue.SetActive(true);
                 LeanTween.scale(dialogue, new Vector3(1f, 1f, 1f), 0.3f).setOnComplete(stopGame);
             }
-                // Candy asks for confirmation only the first time; powerUpNumber 2 is set only on
-                // that path.
+                // Candy asks for confirmation only the first time; after that it is applied at
+                // once.
                 if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 0)
                 {
                     PlayerPrefs.SetInt(GameConstants.isCandyDialogueShown, 1);
                     dialogue.transform.parent.gameObject.SetActive(true);
                     dialogue.SetActive(true);
                     LeanTween.scale(dialogue, new Vector3(1f, 1f, 1f), 0.3f).setOnComplete(stopGame);
-                    powerUpNumber = 2;
                 }
             SoundManager._instance.buttonSound(1);
         }
