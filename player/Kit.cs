@@ -1,6 +1,7 @@
 // Scene-building helpers for the player: objects, components, blank placeholder art and wired
 // buttons, as a scene asset would hold them.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -22,6 +23,10 @@ static class Kit
     public static T Add<T>(GameObject go, Action<T> set = null) where T : Component, new()
     {
         var component = go.AddComponent<T>();
+        // The engine leaves an array field that the scene does not set empty, never null.
+        foreach (var field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+            if (field.FieldType.IsArray && field.GetValue(component) == null)
+                field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
         set?.Invoke(component);
         return component;
     }

@@ -58,6 +58,7 @@ public class ComponentTests
             Label("TagText", gm.priceTag);
             gm.rateDialogue = Dialogue("Rate", null);
             gm.adButton = Add<Animation>(Obj("AdButton"));
+            gm.adButton.AddClip("ad button shake");
             gm.cashCounter = Add<CashCounter>(Picture("Belt", null, "belt 1"), c =>
             {
                 c.gameManager = gm;
@@ -109,7 +110,7 @@ public class ComponentTests
         Assert.True(first == null);
         Assert.DoesNotContain("error", log.ToString());
         Frames(50);
-        Assert.NotNull(gm.adButton.playing);
+        Assert.Equal("ad button shake", gm.adButton.playing);
     }
 
     [Fact]

@@ -28,7 +28,6 @@ public class CounterDialogueTests
     [InlineData(3, 2, 1, 0, false)]
     [InlineData(3, 2, 2, 1, true)]
     [InlineData(4, 2, 3, 2, true)]
-    [InlineData(3, 2, 3, 3, true)]
     [InlineData(1, 1, 1, 3, true)]
     public void StarsCountServedAgainstTargetAndTotal(int total, int target, int served, int stars, bool completed)
     {

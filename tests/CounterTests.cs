@@ -105,6 +105,9 @@ public class CounterTests
         play.Do("click Tomato", "wait 1", "drag Tomato(Clone) Scanner");
         Assert.Equal("5", Play.Text("CalculatorTotal"));
         Assert.NotNull(Play.Find("ScannerLight"));
+        play.Do("wait 0.5", "drag Tomato(Clone) Scanner", "drag Tomato Scanner");
+        Assert.Equal("5", Play.Text("CalculatorTotal"));
+        Assert.Equal(0, Engine.Errors);
         play.Do("wait 0.5", "click Tomato(Clone)", "wait 2");
         Assert.Null(Play.Find("OrderSlot1"));
 
@@ -179,6 +182,17 @@ public class CounterTests
         Assert.Equal("2", Play.Text("CustomersEntered"));
         Assert.Equal(0, Game.serveCustomers);
         Assert.Equal(1, Game.customerCounter);
+
+        // The first payment of the scene is a card, handed over when the patience runs out.
+        var card = Level(1, 2, () => PlayerPrefs.SetInt(GameConstants.unlockCrediteCardMachine, 1));
+        card.Pick("Tomato", 5);
+        card.Do("click Total", "wait 3");
+        Assert.NotNull(Play.Find("CreditCard(Clone)"));
+        card.Do("wait 40");
+        Assert.Null(Play.Find("CreditCard(Clone)"));
+        card.Do("wait 9");
+        Assert.Equal("2", Play.Text("CustomersEntered"));
+        Assert.Equal(0, Engine.Errors);
     }
 
     [Fact]

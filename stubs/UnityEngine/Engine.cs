@@ -115,17 +115,19 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Drags an object onto another and lets go there; enabled colliders on both make a trigger.</summary>
+        /// <summary>Drags an object onto another and lets go there; enabled colliders on both make a trigger
+        /// when the drag moved the dragged object there.</summary>
         public static void Drag(GameObject dragged, GameObject onto)
         {
             var data = new EventSystems.PointerEventData { position = onto.transform.position };
             Frame(0, () =>
             {
+                var from = dragged.transform.position;
                 foreach (var c in dragged.components.ToArray())
                     if (c is Behaviour b && b.enabled && c is EventSystems.IDragHandler h) Guard(() => h.OnDrag(data));
                 var own = dragged.GetComponent<Collider2D>();
                 var other = onto.GetComponent<Collider2D>();
-                if (own != null && own.enabled && other != null && other.enabled && onto.activeInHierarchy)
+                if (!dragged.transform.position.Equals(from) && own != null && own.enabled && other != null && other.enabled && onto.activeInHierarchy)
                     foreach (var c in onto.components.ToArray())
                         if (c is Behaviour b) Send(b, "OnTriggerEnter2D", own);
                 foreach (var c in dragged.components.ToArray())
@@ -171,11 +173,7 @@ namespace UnityEngine
         {
             if (building) return;
             foreach (var c in go.components.ToArray())
-                if (c is Behaviour b && !b.destroyed)
-                {
-                    if (nowActive) Wake(b);
-                    else if (b.awoken && b.enabled) Send(b, "OnDisable");
-                }
+                if (nowActive && c is Behaviour b && !b.destroyed) Wake(b);
             if (!nowActive)
                 foreach (var c in coroutines)
                     if (c.owner.gameObject == go) c.stopped = true;

@@ -40,10 +40,12 @@ namespace UnityEngine
 
         public AnimationState this[string clipName] => states.Find(s => s.name == clipName);
 
-        public bool Play() => Play(states.Count > 0 ? states[0].name : name);
+        /// <summary>Plays the first clip; with none there is nothing to play.</summary>
+        public bool Play() => states.Count > 0 && Play(states[0].name);
 
         public bool Play(string clipName)
         {
+            if (this[clipName] == null) return false;
             playing = clipName;
             return true;
         }

@@ -147,11 +147,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (gameObject.activeInHierarchy && !Engine.building)
-                {
-                    if (value) Engine.Wake(this);
-                    else Engine.Send(this, "OnDisable");
-                }
+                if (value && gameObject.activeInHierarchy && !Engine.building) Engine.Wake(this);
             }
         }
 
@@ -184,11 +180,7 @@ namespace UnityEngine
         internal bool stopped;
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
