@@ -334,7 +334,6 @@ static class CounterScene
         gm.uiManager = uiManager;
         gm.gameComplete = complete;
         gm.unlockItemManager = unlocking;
-        gm.orderItems = new GameObject[0];
         gm.rateDialogue = rate;
         gm.purse = purse;
         gm.scanner = scanner;
@@ -342,7 +341,6 @@ static class CounterScene
         gm.toturialObject = unlocking.objectsToUnlock[0];
         gm.tutorialTextString = "Welcome to your farm shop! Pick the ordered items, type their prices and take the money.";
         gm.unlockItemNumberLength = 0;
-        gm.indexesOfITems = new int[0];
         gm.adButton = Add<Animation>(adButton);
         gm.adButton.AddClip("ad button shake");
     }

@@ -53,7 +53,6 @@ public class ComponentTests
             var shelf = Obj("Shelf");
             gm.babySelectionArray = new[] { ShopItem("Bib", shelf, gm).gameObject, ShopItem("Rattle", shelf, gm).gameObject, ShopItem("Socks", shelf, gm).gameObject };
             gm.kidsSelectionArray = new[] { ShopItem("Ball", shelf, gm).gameObject };
-            gm.womenSelectionArray = gm.menSelectionArray = new GameObject[0];
             gm.priceTag = Picture("Tag", null, "price tag", false);
             Label("TagText", gm.priceTag);
             gm.rateDialogue = Dialogue("Rate", null);
