@@ -50,6 +50,8 @@ public class Shelf : MonoBehaviour, IPointerClickHandler
             // trollyPositions[1], so both arrays need at least two entries.
             if (itemOnCashCounterClickable)
             {
+                // Cleared so a second click during the flight sends no further item.
+                itemOnCashCounterClickable = false;
                 SoundManager._instance.itemRecieveSound(1);
                 Tutorial.instance.offTutorial();
 

@@ -9,9 +9,12 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
     private bool purchaseSuccess;
 // Use this for initialization
     void Start () {
-        // Subscribes on a static event with no matching unsubscribe, so the delegate keeps this
-        // instance referenced after it is destroyed.
+        // Subscribed here and removed in OnDestroy, so a destroyed instance is no longer called.
         ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
+    }
+
+    void OnDestroy () {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
     }
 	
     /* INAPP PURCHASES STUFF */

@@ -102,6 +102,7 @@ public class ComponentTests
         Assert.Single(gm.cashCounter.items);
 
         Engine.Click(first.gameObject);
+        Engine.Click(first.gameObject);
         Assert.Equal("Hands", first.transform.parent.name);
         Frames(0.5f);
         Assert.NotEqual(secondStart, second.transform.position);
@@ -337,5 +338,9 @@ public class ComponentTests
         Assert.Contains("ads: rating page opened", said);
         Assert.Contains("sign-in: not signed in, no achievements shown", said);
         Assert.Contains("sign-in: not signed in, no leaderboard shown", said);
+        Object.Destroy(example.gameObject);
+        Frames(0.1f);
+        ConsoliGSSUtills.showRewardedVideo();
+        Assert.DoesNotContain("Rewarded Video Ad Shown", log.ToString().Substring(said.Length));
     }
 }
