@@ -112,7 +112,8 @@ public class MenuTests
     public void EscapeOpensTheExitDialogueWithAnAdPlayOnClosesItAndQuitEnds()
     {
         var play = new Play();
-        Assert.Contains("ads: ad 0 shown", play.Do("key Escape"));
+        var held = play.Do(() => Engine.HoldKey(KeyCode.Escape, 3));
+        Assert.Single(held.Split('\n'), line => line.Contains("ads: ad 0 shown"));
         Assert.NotNull(Play.Find("ExitDialogue"));
         Assert.Contains("banner shown", play.Do("click PlayOn", "wait 0.5"));
         Assert.Null(Play.Find("ExitDialogue"));

@@ -250,9 +250,9 @@ namespace FarmCashier
 
         private void Update()
         {
-            // GetKey is true on every frame the key is held, so this block repeats each frame
-            // while Escape is down.
-            if (Input.GetKey(KeyCode.Escape))
+            // GetKeyDown is true only on the frame Escape goes down, so holding it opens the
+            // dialogue once.
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 SoundManager._instance.buttonSound(1);
                 ConsoliGSSUtills.logScreen("Exit Ad Shown");

@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> pressedKeys = new HashSet<KeyCode>();
         internal static bool building;
         internal static double time;
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
@@ -80,6 +81,7 @@ namespace UnityEngine
                 foreach (var o in batch) DestroyNow(o);
             }
             heldKeys.Clear();
+            pressedKeys.Clear();
             if (pendingScene >= 0)
             {
                 int n = pendingScene;
@@ -135,8 +137,12 @@ namespace UnityEngine
             });
         }
 
-        /// <summary>Holds a key for one frame.</summary>
-        public static void HoldKey(KeyCode key) => Frame(0, () => heldKeys.Add(key));
+        /// <summary>Holds a key for the given frames; it is pressed on the first.</summary>
+        public static void HoldKey(KeyCode key, int frames = 1)
+        {
+            Frame(0, () => { heldKeys.Add(key); pressedKeys.Add(key); });
+            for (int i = 1; i < frames; i++) Frame(0, () => heldKeys.Add(key));
+        }
 
         /// <summary>Forgets every object, saved value, tween and setting: a fresh start for a test.</summary>
         public static void Reset(int seed = 0)
@@ -147,6 +153,7 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroy.Clear();
             heldKeys.Clear();
+            pressedKeys.Clear();
             LeanTween.Reset();
             PlayerPrefs.values.Clear();
             Input.SetTouches();

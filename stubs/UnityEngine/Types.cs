@@ -122,6 +122,7 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKey(KeyCode key) => Engine.heldKeys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.pressedKeys.Contains(key);
 
         /// <summary>The touches on the screen, as a device reports them.</summary>
         public static void SetTouches(params Touch[] current) => touches = current;
