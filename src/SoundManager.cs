@@ -61,12 +61,16 @@ public class SoundManager : MonoBehaviour
 
     void Awake()
     {
-        //Only the first sound manager is kept as the instance.
+        //Only the first sound manager is kept; a later one is destroyed.
         if (_instance == null)
         {
             _instance = this;
             //It wont destroy when new scene is loaded.
             DontDestroyOnLoad(this.gameObject);
+        }
+        else
+        {
+            Destroy(this.gameObject);
         }
     }
 

@@ -263,6 +263,8 @@ namespace FarmCashier
             if (GameConstants.checkForWatchVideo == "GameComplete")
             {
                 Debug.Log("In Game Complete Watch Video");
+                // Cleared so a later video from another button pays nothing here.
+                GameConstants.checkForWatchVideo = string.Empty;
 
                 int coins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
                 // Each completed rewarded video adds 20 coins to the saved total and refreshes

@@ -108,6 +108,8 @@ namespace FarmCashier
             Debug.Log("rewardOnRewardedVideo reward Given ");
             if (GameConstants.checkForWatchVideo == "ShopCheck")
             {
+                // Cleared so a later video from another button pays nothing here.
+                GameConstants.checkForWatchVideo = string.Empty;
                 int totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
                 // Each completed video adds a fixed 20 coins.
                 totalCoins += 20;
