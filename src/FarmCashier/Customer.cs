@@ -317,7 +317,7 @@ namespace FarmCashier
 
         public void paymentDone()
         {
-            if (isTimeOut)
+            if (!isTimeOut)
             {
                 if (customerNumber == 2 || customerNumber == 3)
                 {
