@@ -137,6 +137,8 @@ public class UI : MonoBehaviour
 		/// </summary>
 		void doOfDialogue ()
 		{
+				// A pop-in still running is cancelled, so its pause cannot land after the close.
+				LeanTween.cancel (pauseDailogue);
 				LeanTween.scale (pauseDailogue, new Vector3 (0.5f, 0.5f, 0.5f), 0.3f).setOnComplete (() => {
 						pauseDailogue.SetActive (false);
 						pauseDailogue.transform.parent.gameObject.SetActive (false);

@@ -153,6 +153,9 @@ public class CounterDialogueTests
         play.Do("click CloseShop", "wait 0.5");
         Assert.Null(Play.Find("ShopDialogue"));
         Assert.Equal(1, Time.timeScale);
+        play.Do("click Robot", "click PowerUpNotOK", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(Play.Find("PowerUpDialogue"));
         play.Do("click Candy", "wait 0.5", "click PowerUpOK", "wait 1");
         Assert.NotNull(Play.Find("ShopDialogue"));
     }

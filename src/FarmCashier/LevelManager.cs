@@ -102,15 +102,14 @@ namespace FarmCashier
         public void LoadingScreen()
         {
             ConsoliGSSUtills.hideBanner();
-            // isPressed only keeps the loading screen from being set active twice; the scene load
-            // itself runs on every call.
+            // isPressed keeps the loading screen and the scene load from running twice.
             if (!isPressed)
             {
                 isPressed = true;
                 loadingScreen.SetActive(true);
+                // Build index 1 must be the gameplay scene.
+                SceneManager.LoadScene(1);
             }
-            // Build index 1 must be the gameplay scene.
-            SceneManager.LoadScene(1);
         }
 
     }

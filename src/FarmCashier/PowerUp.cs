@@ -122,8 +122,9 @@ namespace FarmCashier
         {
             SoundManager._instance.buttonSound(1);
             // Resumes play before any branch, including the shop path, which pauses again after
-            // its pop-in.
+            // its pop-in; a pop-in still running is cancelled so its pause cannot land later.
             Time.timeScale = 1;
+            LeanTween.cancel(dialogue);
             if (powerUpNumber == 1)
             {
                 int totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
@@ -162,6 +163,7 @@ namespace FarmCashier
         public void clickOnNotOk()
         {
             Time.timeScale = 1;
+            LeanTween.cancel(dialogue);
             // Time resumes before the close tween because a tween does not finish while the game
             // is paused.
             LeanTween.scale(dialogue, new Vector3(0.3f, 0.3f, 0.3f), 0.3f).setOnComplete(runGame);

@@ -202,6 +202,7 @@ namespace FarmCashier
                     beforeDecimal = 0;
                     afterDecimal = 0;
                     decimalPoint = false; // Reset the decimal place to none
+                    canPressPlus = false; // The next plus waits for the next item's price
 
                     enteredPrice.text = "0";
                     if (currentItem != null)
