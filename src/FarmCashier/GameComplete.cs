@@ -159,11 +159,11 @@ namespace FarmCashier
         {
             int val = PlayerPrefs.GetInt(GameConstants.dialogueCounter, 0);
             // The rating dialogue appears every third call; after showing it the counter is stored
-            // as 1, not 0.
+            // as 0, so the count starts again.
             if (val == 2)
             {
                 gameManager.callRateDialogue();
-                val = 0;
+                val = -1;
                 val++;
                 PlayerPrefs.SetInt(GameConstants.dialogueCounter, val);
                 return true;
