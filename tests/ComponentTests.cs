@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Kit;
 
-// Jobs 30 to 33: the components that no scene of the game holds, on objects as a scene would hold
+// The components that no scene of the game holds, on objects as a scene would hold
 // them, driven through their own messages and public calls.
 public class ComponentTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 17 to 27: level end, rating, results, pause, power-ups, unlocking, machines, tabs,
+// Level end, rating, results, pause, power-ups, unlocking, machines, tabs,
 // tutorial, the ad button and coins.
 public class CounterDialogueTests
 {

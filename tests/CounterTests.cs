@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 9 to 27: a level played at the counter.
+// A level played at the counter.
 public class CounterTests
 {
     static Play Level(int level, int seed = 1, System.Action saved = null)

@@ -3,7 +3,7 @@ using FarmCashier;
 using UnityEngine;
 using Xunit;
 
-// The faults that stopped the jobs (orders, timeouts), each through a level played at the counter.
+// Faults in orders and timeouts, each through a level played at the counter.
 public class FaultTests
 {
     static GameManager Game => Play.Get<GameManager>("GameManager");

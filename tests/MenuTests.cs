@@ -4,7 +4,7 @@ using FarmCashier;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 8: the menu scene.
+// The menu scene.
 public class MenuTests
 {
     static MainMenu Menu => Play.Get<MainMenu>("MainMenu");

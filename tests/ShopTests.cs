@@ -2,7 +2,7 @@ using FarmCashier;
 using UnityEngine;
 using Xunit;
 
-// Jobs 28 and 29: the shop in both scenes.
+// The shop in both scenes.
 public class ShopTests
 {
     [Fact]
