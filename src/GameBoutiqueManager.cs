@@ -165,7 +165,7 @@ public class GameBoutiqueManager : MonoBehaviour
 		public void addTagAndSendItemsToCashCounter (GameObject parentOfItems)
 		{
 				for (int i = 0; i < parentOfItems.transform.childCount; i++) {
-						GameObject priceCloneTag = Instantiate (priceTag, parentOfItems.transform.GetChild (i).position, Quaternion.identity)as GameObject;
+						GameObject priceCloneTag = Instantiate (priceTag, parentOfItems.transform.GetChild (i).position, Quaternion.identity);
 						// Price shown as "$" plus the integer price, e.g. 12 gives "$12".
 						priceCloneTag.transform.GetChild (0).GetComponent <Text> ().text = "$" + parentOfItems.transform.GetChild (i).GetComponent<Item> ().priceOfItem.ToString ();
 						priceCloneTag.transform.SetParent (parentOfItems.transform.GetChild (i));            

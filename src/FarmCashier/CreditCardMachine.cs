@@ -93,9 +93,7 @@ namespace FarmCashier
         public void assignTotalAmount(int amount)
         {
             totalPrice = amount;
-            string convertToString = totalPrice.ToString();
-
-            priceOfCurrentItemInCharString = convertToString.ToCharArray();
+            priceOfCurrentItemInCharString = totalPrice.ToString().ToCharArray();
 
             charArrayIdex = 0;
             value = string.Empty;

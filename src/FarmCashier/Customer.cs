@@ -112,7 +112,7 @@ namespace FarmCashier
                     });
                 });
 
-            }); ;
+            });
 
         }
 

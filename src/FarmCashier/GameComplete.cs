@@ -93,10 +93,7 @@ namespace FarmCashier
                 StartCoroutine(countTotalScore());
             });
 
-            int val = PlayerPrefs.GetInt("LevelFailedConsegtive", 0);
-            // The flag is set to 1 whatever the stored value was.
-            val = 1;
-            PlayerPrefs.SetInt("LevelFailedConsegtive", val);
+            PlayerPrefs.SetInt("LevelFailedConsegtive", 1);
 
             if (gameManager != null)
             {
@@ -163,8 +160,7 @@ namespace FarmCashier
             if (val == 2)
             {
                 gameManager.callRateDialogue();
-                val = -1;
-                val++;
+                val = 0;
                 PlayerPrefs.SetInt(GameConstants.dialogueCounter, val);
                 return true;
             }

@@ -93,7 +93,7 @@ namespace FarmCashier
             var truckAnimation = truck.GetComponent<Animation>();
             // The truck's animation clips are looked up by the level number as text, so each level
             // needs a clip named "1", "2", and so on.
-            string animName = truckAnimation[((levelNumber).ToString())].name;
+            string animName = truckAnimation[levelNumber.ToString()].name;
             truckAnimation.Play(animName);
         }
 

@@ -82,9 +82,7 @@ namespace FarmCashier
 
         private IEnumerator playCharacterAnimation()
         {
-            float randomWait = 2.0f;
-
-            yield return new WaitForSeconds(randomWait);
+            yield return new WaitForSeconds(2.0f);
 
             characterAnimation.moveBody();
         }

@@ -60,7 +60,6 @@ namespace FarmCashier
         public string value;
 
         public int charArrayIdex;
-        char tempx;
 
         public bool isButtonsOn = true;
 
@@ -127,8 +126,7 @@ namespace FarmCashier
             currentItem = itemToAssign;
             priceOfCurrentItem = currentItem.GetComponent<Item>().priceOfItem;
 
-            string num = priceOfCurrentItem.ToString();
-            priceOfCurrentItemInCharString = num.ToCharArray();
+            priceOfCurrentItemInCharString = priceOfCurrentItem.ToString().ToCharArray();
             charArrayIdex = 0;
             enteredPrice.text = "Enter Price of Item!";
             value = string.Empty;
@@ -323,8 +321,7 @@ namespace FarmCashier
         public List<double> CurrencyBreakDownList(float bill, List<float> currency)
         {
             float amount = bill;
-            List<double> unitType = new List<double>();
-            unitType.Clear();
+            List<double> notes = new List<double>();
 
             for (int i = 0; i < currency.Count; i++)
             {
@@ -342,7 +339,7 @@ namespace FarmCashier
                     // Adds one entry per whole note of this denomination.
                     for (int j = 0; j < notesWithoutRemainder; j++)
                     {
-                        unitType.Add(System.Math.Round(currency[i], 2, System.MidpointRounding.ToEven));
+                        notes.Add(System.Math.Round(currency[i], 2, System.MidpointRounding.ToEven));
                     }
 
                     // Now, set the value of amount to remainder, as the numNote consumes all its amount of whole.
@@ -350,7 +347,7 @@ namespace FarmCashier
                 }
             }
 
-            return unitType;
+            return notes;
         }
 
         private double FindImediateGreater(double amount, List<float> arr)
