@@ -113,9 +113,9 @@ public class SoundManager : MonoBehaviour
         // least one clip.
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, button.Length);
+            int randomIndex = Random.Range(0, button.Length);
             // PlayOneShot lets effects overlap on one source, and stopSound cuts them all.
-            soundSource.PlayOneShot(button[rndevar], vloume);
+            soundSource.PlayOneShot(button[randomIndex], vloume);
         }
     }
 
@@ -123,8 +123,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, pop_Up.Length);
-            soundSource.PlayOneShot(pop_Up[rndevar], vloume);
+            int randomIndex = Random.Range(0, pop_Up.Length);
+            soundSource.PlayOneShot(pop_Up[randomIndex], vloume);
         }
     }
 
@@ -132,8 +132,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, pop_Down.Length);
-            soundSource.PlayOneShot(pop_Down[rndevar], vloume);
+            int randomIndex = Random.Range(0, pop_Down.Length);
+            soundSource.PlayOneShot(pop_Down[randomIndex], vloume);
         }
     }
     public void coinsAddSound(float vloume)
@@ -156,8 +156,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, levelComplete.Length);
-            soundSource.PlayOneShot(levelComplete[rndevar], vloume);
+            int randomIndex = Random.Range(0, levelComplete.Length);
+            soundSource.PlayOneShot(levelComplete[randomIndex], vloume);
         }
     }
 
@@ -237,8 +237,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, customerCome.Length);
-            soundSource.PlayOneShot(customerCome[rndevar], vloume);
+            int randomIndex = Random.Range(0, customerCome.Length);
+            soundSource.PlayOneShot(customerCome[randomIndex], vloume);
         }
     }
 
@@ -326,8 +326,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, itemRecieve.Length);
-            soundSource.PlayOneShot(itemRecieve[rndevar], vloume);
+            int randomIndex = Random.Range(0, itemRecieve.Length);
+            soundSource.PlayOneShot(itemRecieve[randomIndex], vloume);
         }
     }
 
@@ -359,8 +359,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, maleWait.Length);
-            soundSource.PlayOneShot(maleWait[rndevar], vloume);
+            int randomIndex = Random.Range(0, maleWait.Length);
+            soundSource.PlayOneShot(maleWait[randomIndex], vloume);
         }
     }
 
@@ -368,8 +368,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, maleAngry.Length);
-            soundSource.PlayOneShot(maleAngry[rndevar], vloume);
+            int randomIndex = Random.Range(0, maleAngry.Length);
+            soundSource.PlayOneShot(maleAngry[randomIndex], vloume);
         }
     }
 
@@ -377,8 +377,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, maleHappy.Length);
-            soundSource.PlayOneShot(maleHappy[rndevar], vloume);
+            int randomIndex = Random.Range(0, maleHappy.Length);
+            soundSource.PlayOneShot(maleHappy[randomIndex], vloume);
         }
     }
 
@@ -386,8 +386,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, femaleWait.Length);
-            soundSource.PlayOneShot(femaleWait[rndevar], vloume);
+            int randomIndex = Random.Range(0, femaleWait.Length);
+            soundSource.PlayOneShot(femaleWait[randomIndex], vloume);
         }
     }
 
@@ -395,8 +395,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, femaleAngry.Length);
-            soundSource.PlayOneShot(femaleAngry[rndevar], vloume);
+            int randomIndex = Random.Range(0, femaleAngry.Length);
+            soundSource.PlayOneShot(femaleAngry[randomIndex], vloume);
         }
     }
 
@@ -404,8 +404,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, femaleHappy.Length);
-            soundSource.PlayOneShot(femaleHappy[rndevar], vloume);
+            int randomIndex = Random.Range(0, femaleHappy.Length);
+            soundSource.PlayOneShot(femaleHappy[randomIndex], vloume);
         }
     }
 
@@ -413,8 +413,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, femaleOnClick.Length);
-            soundSource.PlayOneShot(femaleOnClick[rndevar], vloume);
+            int randomIndex = Random.Range(0, femaleOnClick.Length);
+            soundSource.PlayOneShot(femaleOnClick[randomIndex], vloume);
         }
     }
 
@@ -422,8 +422,8 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
-            int rndevar = Random.Range(0, femaleLoading.Length);
-            soundSource.PlayOneShot(femaleLoading[rndevar], vloume);
+            int randomIndex = Random.Range(0, femaleLoading.Length);
+            soundSource.PlayOneShot(femaleLoading[randomIndex], vloume);
         }
     }
 

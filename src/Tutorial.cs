@@ -70,7 +70,7 @@ public class Tutorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.transform.position = position.transform.position;
-            startClicking1(position);
+            startClicking(position);
         }
     }
 
@@ -78,7 +78,7 @@ public class Tutorial : MonoBehaviour
     /// Tweens on dummy serve only as 0.3s timers, alternating the two hand sprites forever until
     /// offTutorial cancels them.
     /// </summary>
-    void startClicking1(GameObject position) 
+    void startClicking(GameObject position) 
     {
         hand.GetComponent<Image>().sprite = handsImages[0];
             // Cancel first so a new target does not run alongside an old click loop.
@@ -92,7 +92,7 @@ public class Tutorial : MonoBehaviour
                 hand.GetComponent<Image>().sprite = handsImages[1];
                 LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() => 
                 {
-                    startClicking1(position);
+                    startClicking(position);
                 });
             });
     }
@@ -155,15 +155,15 @@ public class Tutorial : MonoBehaviour
     IEnumerator typeText(string textOfCharacter)
     {
         textOfCharecter.enabled = true;
-        string temp = string.Empty;
+        string typedText = string.Empty;
         textOfCharecter.text = string.Empty;
         isTextTyped = false;
         char[] textToType = textOfCharacter.ToCharArray();
         for (int i = 0; i < textToType.Length; i++)
         {
             SoundManager._instance.calculatorSound(0.3f);
-            temp += textToType[i];
-            textOfCharecter.text = temp;
+            typedText += textToType[i];
+            textOfCharecter.text = typedText;
             yield return new WaitForSeconds(0.05f);
         }
         isTextTyped = true;

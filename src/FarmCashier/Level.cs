@@ -50,12 +50,12 @@ namespace FarmCashier
             if (PlayerPrefs.GetInt(GameConstants.levelNumber + levelNumber, 0) == 1)
             {
                 text.SetActive(true);
-                int startObtained = PlayerPrefs.GetInt(GameConstants.levelStar + levelNumber, 0);
+                int starsObtained = PlayerPrefs.GetInt(GameConstants.levelStar + levelNumber, 0);
                 starParent.SetActive(true);
 
                 // Stars are filled from the first image onward, so the saved star count must not
                 // exceed starsImage.Length.
-                for (int i = 0; i < startObtained; i++)
+                for (int i = 0; i < starsObtained; i++)
                 {
                     starsImage[i].sprite = star;
                 }

@@ -12,8 +12,8 @@ namespace FarmCashier
         [Header("Managers")]
         public CurrencyManager currencyManager;
         public GameObject positionObject;
-        public double temp1;
-        public double temp2;
+        public double noteValue;
+        public double cashToReturn;
         // Start is called before the first frame update
         void Start()
         {
@@ -21,14 +21,14 @@ namespace FarmCashier
         }
         public void OnPointerClick(PointerEventData eventData)
         {
-            temp1 = transform.GetComponent<CurrencyValue>().currencyValue;
-            temp2 = CurrencyManager._instance.getReturnCash();
-            Debug.Log(temp2);
+            noteValue = transform.GetComponent<CurrencyValue>().currencyValue;
+            cashToReturn = CurrencyManager._instance.getReturnCash();
+            Debug.Log(cashToReturn);
             // Refusing larger notes keeps the remaining change from going negative. Example: 7
             // owed with a 5 clicked leaves 2.
-            if ( temp2 >= temp1)
+            if ( cashToReturn >= noteValue)
             {
-                double cash = temp2 - temp1;
+                double cash = cashToReturn - noteValue;
                 CurrencyManager._instance.returnCashUpdate(cash);
                 // Scale is reset before the purse animation, which shrinks it to 0.6 and later
                 // restores 1.
