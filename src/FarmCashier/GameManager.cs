@@ -110,13 +110,11 @@ namespace FarmCashier
             {
                 //The number of items available in this level.
                 unlockItemNumberLength = PlayerPrefs.GetInt(GameConstants.levelNumberItemUnlock + levelNumber, 0);
-#pragma warning disable S1066
                 // With a count of 3 on level 2, the keys read are the index prefix followed by
                 // "20", "21" and "22".
                 unlockItemIdexNumbers = new int[unlockItemNumberLength];
                 //this for loop for find out the items index which are available in this level.
                 for (int i = 0; i < unlockItemNumberLength; i++)
-#pragma warning restore S1066
                 { unlockItemIdexNumbers[i] = PlayerPrefs.GetInt(GameConstants.levelNumberItemUnlockIndex + levelNumber + i, 0); }
                 //call unlock item manager function to show unlcok items on top panle with lock.
                 unlockItemManager.thingAvailableOfLevel(unlockItemIdexNumbers);
@@ -291,7 +289,6 @@ namespace FarmCashier
         {
             //wait for 1 second.
             yield return new WaitForSeconds(time);
-#pragma warning disable S1066
             //check if game is finish or not.
             if (totalCustomersOfLevel <= customerCounter)
             {
@@ -305,7 +302,6 @@ namespace FarmCashier
                     commonThingsOnGameComplete();
                 }
             }
-#pragma warning restore S1066
         }
 
         //The thigs call for end of gameplay.

@@ -103,7 +103,7 @@ namespace FarmCashier
                 Vector3 vec = new Vector3(Camera.main.ScreenToWorldPoint(eventData.position).x, Camera.main.ScreenToWorldPoint(eventData.position).y, 0);
                 // The z value is pushed 100 in front of the camera so the item stays in view.
                 vec.z += 100;
-                this.transform.position = new Vector3(vec.x, vec.y, vec.z);
+                this.transform.position = vec;
             }
         }
 
